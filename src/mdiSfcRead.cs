@@ -33,6 +33,12 @@ public mdiSfcRead() {
 	StartUp();
 }
 
+// **エントリポイント
+[STAThread]
+static void Main() {
+	Application.Run(new mdiSfcRead());
+}
+
 #endregion
 
 #region " ﾄﾞﾗｯｸﾞ処理 "
