@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -41,7 +42,7 @@ public class SfcReadTests {
 	[Fact]
 	public void AboutBoxShowsVersion() {
 		using (sfcAboutBox dlg = new sfcAboutBox())
-			Assert.Contains(dlg.Controls.OfType<Label>(), l => l.Text.Contains(Application.ProductVersion));
+			Assert.Contains(dlg.Controls.OfType<Label>(), l => l.Text.Contains(typeof(sfcAboutBox).Assembly.GetCustomAttribute<AssemblyInformationalVersionAttribute>().InformationalVersion));
 	}
 
 	[Fact]
