@@ -185,8 +185,8 @@ namespace SfcRead
 		/// <summary>
 		/// Builds one child element named after the feature keyword, holding the text after the
 		/// keyword with the first character after it and the last character of the trimmed line
-		/// dropped. The start index is taken from the untrimmed line but applied to the trimmed
-		/// one, so it lines up only when the line has no leading whitespace.
+		/// dropped. The start index is taken from the trimmed line, so leading whitespace does
+		/// not shift it.
 		/// </summary>
 		private XmlElement pxElem(string sDa2, string sDat)
 		{
@@ -195,7 +195,7 @@ namespace SfcRead
 			int iI = 0;
 			int iP = 0;
 
-			iI = sDat.IndexOf(sDa2);
+			iI = sDat.Trim().IndexOf(sDa2);
 			iP = sDat.Trim().Length;
 			iC = sDa2.Length;
 
