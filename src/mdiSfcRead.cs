@@ -93,9 +93,9 @@ private bool CheckFileType(string filePath){
 	foreach (string Ext in  SfcFileExt) {
 		int ExtLength = Ext.Length;
 		
-		// Compares the last three characters case-sensitively, so "sfc" and "SFC" match but "Sfc"
-		// does not. A path shorter than three characters makes Substring throw.
-		if (Ext == filePath.Substring(filePath.Length - ExtLength,ExtLength) ){
+		// Compares the last three characters ignoring case, so "sfc", "SFC" and "Sfc" all match.
+		// A path shorter than three characters makes Substring throw.
+		if (String.Compare(Ext, filePath.Substring(filePath.Length - ExtLength,ExtLength), true) == 0 ){
 			return true;
 		}
 	}
@@ -169,6 +169,7 @@ private void mnuWindowArrOnClicked(Object obj, EventArgs ea){
 private void mnuHelpVerOnClicked(Object obj, EventArgs ea){
 	sfcAboutBox aboutDailog = new sfcAboutBox();
 	aboutDailog.ShowDialog();
+	aboutDailog.Dispose();
 	aboutDailog = null;	
 
 }

@@ -40,6 +40,12 @@ public class SfcReadTests {
 	}
 
 	[Fact]
+	public void DroppedFileTypeIgnoresTheCaseOfItsExtension() {
+		using (mdiSfcRead frm = new mdiSfcRead())
+			Assert.True((bool)typeof(mdiSfcRead).GetMethod("CheckFileType", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, new object[]{"a.Sfc"}));
+	}
+
+	[Fact]
 	public void AboutBoxShowsVersion() {
 		using (sfcAboutBox dlg = new sfcAboutBox())
 			Assert.Contains(dlg.Controls.OfType<Label>(), l => l.Text.Contains(typeof(sfcAboutBox).Assembly.GetCustomAttribute<AssemblyInformationalVersionAttribute>().InformationalVersion));
