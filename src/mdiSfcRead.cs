@@ -111,21 +111,21 @@ private bool CheckFileType(string filePath){
 // **開く
 private void mnuFileOpenOnClicked(Object obj, EventArgs ea){
 
-	OpenFileDialog	dlgWindosFile = new OpenFileDialog();
-	dlgWindosFile.Filter = "SFCファイル(*.sfc)|*.sfc";
+	OpenFileDialog	dlgWindowsFile = new OpenFileDialog();
+	dlgWindowsFile.Filter = "SFCファイル(*.sfc)|*.sfc";
 	// The dialog result is not checked; a cancelled dialog leaves FileName empty, which the return
 	// below catches.
-	dlgWindosFile.ShowDialog();
-	string	VhdFileName = dlgWindosFile.FileName;
-	dlgWindosFile = null;
-	if (VhdFileName == "")return;			// ﾌｧｲﾙ登録が中止の場合
+	dlgWindowsFile.ShowDialog();
+	string	SfcFileName = dlgWindowsFile.FileName;
+	dlgWindowsFile = null;
+	if (SfcFileName == "")return;			// ﾌｧｲﾙ登録が中止の場合
 
 
 
 	this.Cursor = Cursors.WaitCursor;
 	frmSfcFile  frmSub = new frmSfcFile();
 	frmSub.MdiParent = this;
-	frmSub.SfcFileName = VhdFileName;
+	frmSub.SfcFileName = SfcFileName;
 
 	frmSub.Show();
 	// Same order as the drop path: show the child, pump pending messages, then read the file.
@@ -146,7 +146,7 @@ private void mnuFileExitOnClicked(Object obj, EventArgs ea){
 // ****ｳｲﾝﾄﾞｳﾒﾆｭｰ関連*****
 
 // **重ねて表示
-private void mnuWindowCasOnClikced(Object obj, EventArgs ea){
+private void mnuWindowCasOnClicked(Object obj, EventArgs ea){
     // Acts on all child windows parented by setting MdiParent in the open and drop handlers.
     this.LayoutMdi(MdiLayout.Cascade);
 }
@@ -167,10 +167,10 @@ private void mnuWindowArrOnClicked(Object obj, EventArgs ea){
 
 // **ﾊﾞｰｼﾞｮﾝ情報
 private void mnuHelpVerOnClicked(Object obj, EventArgs ea){
-	sfcAboutBox aboutDailog = new sfcAboutBox();
-	aboutDailog.ShowDialog();
-	aboutDailog.Dispose();
-	aboutDailog = null;	
+	sfcAboutBox aboutDialog = new sfcAboutBox();
+	aboutDialog.ShowDialog();
+	aboutDialog.Dispose();
+	aboutDialog = null;	
 
 }
 
@@ -201,7 +201,7 @@ private void StartUp(){
 	this.tsMenuItemFileExit.Click 	+= new EventHandler(mnuFileExitOnClicked);
 // ｳｲﾝﾄﾞｳﾒﾆｭｰ
 
-	this.tsMenuItemWindowCas.Click += new EventHandler(mnuWindowCasOnClikced);
+	this.tsMenuItemWindowCas.Click += new EventHandler(mnuWindowCasOnClicked);
 	this.tsMenuItemWindowHoz.Click += new EventHandler(mnuWindowHozOnClicked);
 	this.tsMenuItemWindowVer.Click += new EventHandler(mnuWindowVerOnClicked);
 	this.tsMenuItemWindowArr.Click += new EventHandler(mnuWindowArrOnClicked);
