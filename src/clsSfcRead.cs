@@ -214,7 +214,7 @@ namespace SfcRead
 		/// </summary>
 		public string[] SfcDataGet(string sType)
 		{
-			XmlNodeList pxXk = null;
+			XmlNodeList pxNodes = null;
 			string[] sDa1 = { "" };
 			string[] sDa2 = { "" };
 			string[] sDatL = { "" };
@@ -229,11 +229,11 @@ namespace SfcRead
 				// 用紙枠
 				//---------
 				case "Paper":
-					pxXk = pxDoc.SelectNodes("/sfc_element/drawing_sheet_feature");
+					pxNodes = pxDoc.SelectNodes("/sfc_element/drawing_sheet_feature");
 					// Expects at least five comma-separated fields, each wrapped in quote
 					// characters. The first field is trimmed by two characters on each side and
 					// the rest by one.
-					sDa1 = pxXk[0].ChildNodes[0].InnerText.Split(',');
+					sDa1 = pxNodes[0].ChildNodes[0].InnerText.Split(',');
 
 					sData = new string[5];
 					// The "0,000" format forces at least four digits, so a 5-byte file shows as
@@ -260,8 +260,8 @@ namespace SfcRead
 				// レイヤー数
 				//-------------
 				case "Layer":
-					pxXk = pxDoc.SelectNodes("/sfc_element/layer_feature");
-					iR = pxXk.Count;
+					pxNodes = pxDoc.SelectNodes("/sfc_element/layer_feature");
+					iR = pxNodes.Count;
 					iNumLayer = iR;
 
 					// Column 0 holds the layer number, which is its 1-based position. Column 1 is
@@ -284,7 +284,7 @@ namespace SfcRead
 
 					for (int i = 0; i < iR; i++)
 					{
-						sDa1 = pxXk[i].ChildNodes[0].InnerText.Split(',');
+						sDa1 = pxNodes[i].ChildNodes[0].InnerText.Split(',');
 						// Keeps only the first character inside the second field's quotes.
 						sData[i] = sDa1[0] + "," + sDa1[1].Substring(1, 1);
 
@@ -296,8 +296,8 @@ namespace SfcRead
 				// 罫線タイプ
 				//---------------
 				case "LineType1":
-					pxXk = pxDoc.SelectNodes("/sfc_element/pre_defined_font_feature");
-					iR = pxXk.Count;
+					pxNodes = pxDoc.SelectNodes("/sfc_element/pre_defined_font_feature");
+					iR = pxNodes.Count;
 					iNumLine = iR;
 
 					//--------------------------
@@ -325,7 +325,7 @@ namespace SfcRead
 						//----------------------
 						//  線種 1 --- 15
 						//----------------------
-						switch (pxXk[i].InnerText.ToLower())
+						switch (pxNodes[i].InnerText.ToLower())
 						{
 							case "\\'continuous\\'":
 								sData[1] = "1,continuous,(既定義)";
@@ -380,8 +380,8 @@ namespace SfcRead
 				// 罫線タイプ
 				//---------------
 				case "LineType2":
-					pxXk = pxDoc.SelectNodes("/sfc_element/user_defined_font_feature");
-					iR = pxXk.Count;
+					pxNodes = pxDoc.SelectNodes("/sfc_element/user_defined_font_feature");
+					iR = pxNodes.Count;
 					// User-defined types are numbered from 17 onward, after the 16 predefined
 					// slots.
 					iD = 16;
@@ -393,7 +393,7 @@ namespace SfcRead
 
 						for (int i = 0; i < iR; i++)
 						{
-							sDat = pxXk[i].InnerText;
+							sDat = pxNodes[i].InnerText;
 							sDat = sDat.Substring(2, sDat.Length - 3);
 							sDa1 = sDat.Split('\\');
 
@@ -428,8 +428,8 @@ namespace SfcRead
 				// 線幅
 				//-----------------
 				case "LineWidth":
-					pxXk = pxDoc.SelectNodes("/sfc_element/width_feature");
-					iR = pxXk.Count;
+					pxNodes = pxDoc.SelectNodes("/sfc_element/width_feature");
+					iR = pxNodes.Count;
 					// User-defined widths are numbered from 11. Slots 11 to 16 are marked
 					// user-defined, 17 to 19 are marked over the allowed count, and any further
 					// width is dropped.
@@ -458,7 +458,7 @@ namespace SfcRead
 					{
 						// Compares only the six characters after the leading quote, so "0.13" must
 						// appear as "0.1300".
-						switch (pxXk[i].InnerText.Substring(1, 6))
+						switch (pxNodes[i].InnerText.Substring(1, 6))
 						{
 							case "0.1300":
 								sData[1] = "1,0.13 (既定義)";
@@ -490,9 +490,9 @@ namespace SfcRead
 							default:
 								iD++;
 								if (iD < 17)
-									sData[iD] = iD.ToString() + "," + pxXk[i].InnerText.Substring(1, pxXk[i].InnerText.Length - 2) + " (ユーザ定義)";
+									sData[iD] = iD.ToString() + "," + pxNodes[i].InnerText.Substring(1, pxNodes[i].InnerText.Length - 2) + " (ユーザ定義)";
 								if (iD >= 17 && iD < 20)
-									sData[iD] = iD.ToString() + "," + pxXk[i].InnerText.Substring(1, pxXk[i].InnerText.Length - 2) + " (規定数量オーバー)";
+									sData[iD] = iD.ToString() + "," + pxNodes[i].InnerText.Substring(1, pxNodes[i].InnerText.Length - 2) + " (規定数量オーバー)";
 								break;
 						}
 					}
@@ -502,8 +502,8 @@ namespace SfcRead
 				// 線色
 				//-----------------
 				case "Color1":
-					pxXk = pxDoc.SelectNodes("/sfc_element/pre_defined_colour_feature");
-					iR = pxXk.Count;
+					pxNodes = pxDoc.SelectNodes("/sfc_element/pre_defined_colour_feature");
+					iR = pxNodes.Count;
 					//--------------------------
 					// 配列初期化
 					//--------------------------
@@ -521,7 +521,7 @@ namespace SfcRead
 					{
 						// Slot i holds colour number i+1, unlike the line types, whose array
 						// starts at slot 1.
-						switch (pxXk[i].InnerText.ToLower())
+						switch (pxNodes[i].InnerText.ToLower())
 						{
 							case "\\'black\\'":
 								sData[0] = "1,black";
@@ -579,8 +579,8 @@ namespace SfcRead
 				// 線色
 				//-----------------
 				case "Color2":
-					pxXk = pxDoc.SelectNodes("/sfc_element/user_defined_colour_feature");
-					iR = pxXk.Count;
+					pxNodes = pxDoc.SelectNodes("/sfc_element/user_defined_colour_feature");
+					iR = pxNodes.Count;
 					iD = 16;
 
 					//--------------------------
@@ -603,7 +603,7 @@ namespace SfcRead
 
 						for (int i = 0; i < iR; i++)
 						{
-							sDat = pxXk[i].InnerText;
+							sDat = pxNodes[i].InnerText;
 							sDa1 = sDat.Split(',');
 
 							iD++;
@@ -628,8 +628,8 @@ namespace SfcRead
 				// 文字列
 				//---------
 				case "Font":
-					pxXk = pxDoc.SelectNodes("/sfc_element/text_font_feature");
-					iR = pxXk.Count;
+					pxNodes = pxDoc.SelectNodes("/sfc_element/text_font_feature");
+					iR = pxNodes.Count;
 					iD = 0;
 
 					//--------------------------
@@ -652,7 +652,7 @@ namespace SfcRead
 
 						for (int i = 0; i < iR; i++)
 						{
-							sDat = pxXk[i].InnerText;
+							sDat = pxNodes[i].InnerText;
 							sDat = sDat.Substring(2, sDat.Length - 4);
 							iD++;
 							sData[i] = iD.ToString() + "," + sDat;
@@ -671,8 +671,8 @@ namespace SfcRead
 				// 点データ
 				//----------
 				case "Point":
-					pxXk = pxDoc.SelectNodes("/sfc_element/point_marker_feature");
-					iR = pxXk.Count;
+					pxNodes = pxDoc.SelectNodes("/sfc_element/point_marker_feature");
+					iR = pxNodes.Count;
 					iD = 0;
 
 					if (iR > 0)
@@ -682,7 +682,7 @@ namespace SfcRead
 
 						for (int i = 0; i < iR; i++)
 						{
-							sDat = pxXk[i].InnerText;
+							sDat = pxNodes[i].InnerText;
 							sDa1 = sDat.Split(',');
 
 							iD++;
@@ -755,8 +755,8 @@ namespace SfcRead
 				// 線データ
 				//----------
 				case "Line":
-					pxXk = pxDoc.SelectNodes("/sfc_element/line_feature");
-					iR = pxXk.Count;
+					pxNodes = pxDoc.SelectNodes("/sfc_element/line_feature");
+					iR = pxNodes.Count;
 					iD = 0;
 
 					if (iR > 0)
@@ -766,7 +766,7 @@ namespace SfcRead
 
 						for (int i = 0; i < iR; i++)
 						{
-							sDat = pxXk[i].InnerText;
+							sDat = pxNodes[i].InnerText;
 							sDa1 = sDat.Split(',');
 
 							iD++;
@@ -813,8 +813,8 @@ namespace SfcRead
 				// ポリラインデータ
 				//-------------------
 				case "Polyline":
-					pxXk = pxDoc.SelectNodes("/sfc_element/polyline_feature");
-					iR = pxXk.Count;
+					pxNodes = pxDoc.SelectNodes("/sfc_element/polyline_feature");
+					iR = pxNodes.Count;
 					iD = 0;
 
 					if (iR > 0)
@@ -824,7 +824,7 @@ namespace SfcRead
 
 						for (int i = 0; i < iR; i++)
 						{
-							sDat = pxXk[i].InnerText;
+							sDat = pxNodes[i].InnerText;
 							// Splitting on '(' gives the header fields, then the X list, then the
 							// Y list. Each pair is written out as an x,y pair.
 							sDa1 = sDat.Split('(');
@@ -890,8 +890,8 @@ namespace SfcRead
 				// 円データ
 				//-------------
 				case "Circle":
-					pxXk = pxDoc.SelectNodes("/sfc_element/circle_feature");
-					iR = pxXk.Count;
+					pxNodes = pxDoc.SelectNodes("/sfc_element/circle_feature");
+					iR = pxNodes.Count;
 					iD = 0;
 
 					if (iR > 0)
@@ -901,7 +901,7 @@ namespace SfcRead
 
 						for (int i = 0; i < iR; i++)
 						{
-							sDat = pxXk[i].InnerText;
+							sDat = pxNodes[i].InnerText;
 							sDa1 = sDat.Split(',');
 
 							iD++;
@@ -947,8 +947,8 @@ namespace SfcRead
 				// 弧データ
 				//-------------
 				case "Arc":
-					pxXk = pxDoc.SelectNodes("/sfc_element/arc_feature");
-					iR = pxXk.Count;
+					pxNodes = pxDoc.SelectNodes("/sfc_element/arc_feature");
+					iR = pxNodes.Count;
 					iD = 0;
 
 					if (iR > 0)
@@ -958,7 +958,7 @@ namespace SfcRead
 
 						for (int i = 0; i < iR; i++)
 						{
-							sDat = pxXk[i].InnerText;
+							sDat = pxNodes[i].InnerText;
 							sDa1 = sDat.Split(',');
 
 							iD++;
@@ -1005,8 +1005,8 @@ namespace SfcRead
 				// だ円データ
 				//-------------
 				case "Ellipse":
-					pxXk = pxDoc.SelectNodes("/sfc_element/ellipse_feature");
-					iR = pxXk.Count;
+					pxNodes = pxDoc.SelectNodes("/sfc_element/ellipse_feature");
+					iR = pxNodes.Count;
 					iD = 0;
 
 					if (iR > 0)
@@ -1016,7 +1016,7 @@ namespace SfcRead
 
 						for (int i = 0; i < iR; i++)
 						{
-							sDat = pxXk[i].InnerText;
+							sDat = pxNodes[i].InnerText;
 							sDa1 = sDat.Split(',');
 
 							iD++;
@@ -1062,8 +1062,8 @@ namespace SfcRead
 				// 楕円弧データ
 				//-------------
 				case "EllipseArc":
-					pxXk = pxDoc.SelectNodes("/sfc_element/ellipse_arc_feature");
-					iR = pxXk.Count;
+					pxNodes = pxDoc.SelectNodes("/sfc_element/ellipse_arc_feature");
+					iR = pxNodes.Count;
 					iD = 0;
 
 					if (iR > 0)
@@ -1073,7 +1073,7 @@ namespace SfcRead
 
 						for (int i = 0; i < iR; i++)
 						{
-							sDat = pxXk[i].InnerText;
+							sDat = pxNodes[i].InnerText;
 							sDa1 = sDat.Split(',');
 
 							iD++;
@@ -1121,9 +1121,9 @@ namespace SfcRead
 				//---------
 				case "Moji":
 					int iB = 0;
-					pxXk = pxDoc.SelectNodes("/sfc_element/text_string_feature");
+					pxNodes = pxDoc.SelectNodes("/sfc_element/text_string_feature");
 
-					iR = pxXk.Count;
+					iR = pxNodes.Count;
 					iD = 0;
 
 					if (iR > 0)
@@ -1133,7 +1133,7 @@ namespace SfcRead
 
 						for (int i = 0; i < iR; i++)
 						{
-							sDat = pxXk[i].InnerText;
+							sDat = pxNodes[i].InnerText;
 							// Text rows are split on backslash: the first part holds layer, colour
 							// and font, and the third part holds the placement fields. Fields are
 							// joined with the vertical-tab character \x0B so that commas inside
@@ -1247,8 +1247,8 @@ namespace SfcRead
 				// 曲線データ
 				//-------------
 				case "Spline":
-					pxXk = pxDoc.SelectNodes("/sfc_element/spline_feature");
-					iR = pxXk.Count;
+					pxNodes = pxDoc.SelectNodes("/sfc_element/spline_feature");
+					iR = pxNodes.Count;
 					iD = 0;
 
 					if (iR > 0)
@@ -1258,7 +1258,7 @@ namespace SfcRead
 
 						for (int i = 0; i < iR; i++)
 						{
-							sDat = pxXk[i].InnerText;
+							sDat = pxNodes[i].InnerText;
 							sDa1 = sDat.Split('(');
 
 							iD++;
