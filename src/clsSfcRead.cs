@@ -203,8 +203,7 @@ namespace SfcRead
 			// Length is trimmed length minus keyword end minus two: for a 40-character line with
 			// the keyword at 10 and 13 long, the text starts at 24 and is 15 characters long,
 			// ending one short of the line's end.
-			sDa2 = sDat.Trim().Substring(iI + iC + 1, iP - iI - iC - 2);
-			pxElem.InnerText = sDa2;
+			pxElem.InnerText = sDat.Trim().Substring(iI + iC + 1, iP - iI - iC - 2);
 
 			return pxElem;
 		}
@@ -1120,7 +1119,6 @@ namespace SfcRead
 				// 文書列
 				//---------
 				case "Moji":
-					int iB = 0;
 					pxNodes = pxDoc.SelectNodes("/sfc_element/text_string_feature");
 
 					iR = pxNodes.Count;
@@ -1142,10 +1140,6 @@ namespace SfcRead
 							sDa1 = sDa2[0].Split(',');
 
 							sDatL = sDa2[2].Split(',');
-
-							// iB is set here but never read.
-							if (sDatL.Length > 13)
-								iB = 1;
 
 							//'---------------
 							//' 連番作成文字表
