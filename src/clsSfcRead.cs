@@ -185,8 +185,7 @@ namespace SfcRead
 		/// <summary>
 		/// Builds one child element named after the feature keyword, holding the text after the
 		/// keyword with the first character after it and the last character of the trimmed line
-		/// dropped. The start index is taken from the trimmed line, so leading whitespace does
-		/// not shift it.
+		/// dropped. The line is trimmed once, so leading whitespace does not shift the start index.
 		/// </summary>
 		private XmlElement pxElem(string sDa2, string sDat)
 		{
@@ -195,15 +194,16 @@ namespace SfcRead
 			int iI = 0;
 			int iP = 0;
 
-			iI = sDat.Trim().IndexOf(sDa2);
-			iP = sDat.Trim().Length;
+			sDat = sDat.Trim();
+			iI = sDat.IndexOf(sDa2);
+			iP = sDat.Length;
 			iC = sDa2.Length;
 
 			pxElem = pxDoc.CreateElement(sDa2);
 			// Length is trimmed length minus keyword end minus two: for a 40-character line with
 			// the keyword at 10 and 13 long, the text starts at 24 and is 15 characters long,
 			// ending one short of the line's end.
-			pxElem.InnerText = sDat.Trim().Substring(iI + iC + 1, iP - iI - iC - 2);
+			pxElem.InnerText = sDat.Substring(iI + iC + 1, iP - iI - iC - 2);
 
 			return pxElem;
 		}
